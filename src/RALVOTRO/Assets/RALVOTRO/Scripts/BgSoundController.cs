@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class BgSoundController : MonoBehaviour {
+
+	private static BgSoundController instance = null;
+	public static BgSoundController Instance
+	{
+		get { return instance;}
+	}
+	// Use this for initialization
+	void Awake () {
+		if (instance != null && instance != this) 
+		{
+			Destroy(this.gameObject);
+				return;
+		} 
+		else
+		{
+			instance=this;
+		}
+		DontDestroyOnLoad(gameObject);
+		Debug.Log("ON AWAKE SOUND CONTROLER");
+	}
+}
