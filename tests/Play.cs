@@ -1,0 +1,33 @@
+// Drives the game the way the example does: its level files and the player's commands.
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class Play
+{
+    public readonly StringWriter Output = new StringWriter();
+    readonly Game game;
+
+    // A fresh start: the engine and the game's GameManager, as when the game is launched.
+    public Play(int level)
+    {
+        typeof(GameManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        game = new Game(Output);
+        Do("load " + level);
+    }
+
+    public Play Do(params string[] lines)
+    {
+        foreach (var line in lines)
+            game.Run(line);
+        return this;
+    }
+
+    public string Said { get { return Output.ToString(); } }
+    public static GameObject Get(string name) { return GameObject.Find(name); }
+    public static Vector3 At(string name) { return Get(name).transform.position; }
+    public static tk2dSprite Sprite(string name) { return Get(name).GetComponent<tk2dSprite>(); }
+}
