@@ -80,6 +80,6 @@ public class MenuTests
         var music = Engine.Objects.Where(o => o.name == "BgSound").ToList();
         Assert.Single(music);
         Assert.True(music[0].audio.isPlaying);
-        Assert.Single(play.Said.Split('\n').Where(l => l.StartsWith("sound BgSound")));
+        Assert.Equal(1, play.Count("sound BgSound"));
     }
 }

@@ -1,5 +1,7 @@
 // Drives the game the way the example does: its level files and the player's commands.
+using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -12,10 +14,12 @@ public class Play
     readonly Game game;
 
     // A fresh start: the engine and the game's GameManager, as when the game is launched.
-    public Play(int level)
+    // A test may set what the levels before it would have chosen.
+    public Play(int level, Action<GameManager> before = null)
     {
         typeof(GameManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         game = new Game(Output);
+        before?.Invoke(GameManager.Instance);
         Do("load " + level);
     }
 
@@ -27,6 +31,7 @@ public class Play
     }
 
     public string Said { get { return Output.ToString(); } }
+    public int Count(string line) { return Said.Split('\n').Count(l => l.Trim() == line); }
     public static GameObject Get(string name) { return GameObject.Find(name); }
     public static Vector3 At(string name) { return Get(name).transform.position; }
     public static tk2dSprite Sprite(string name) { return Get(name).GetComponent<tk2dSprite>(); }
