@@ -28,7 +28,7 @@ public class DecoreScene : MonoBehaviour
         GameManager.Instance.f_AddonX = GameObject.Find("Addons").transform.position.x;
         GameManager.Instance.f_AddonY = GameObject.Find("Addons").transform.position.y;
 
-        GameManager.Instance.f_StickerY = GameObject.Find("Sticker").transform.position.x;
+        GameManager.Instance.f_StickerX = GameObject.Find("Sticker").transform.position.x;
         GameManager.Instance.f_StickerY = GameObject.Find("Sticker").transform.position.y;
 
         GameManager.Instance.f_SmileyX = GameObject.Find("Smiley").transform.position.x;
