@@ -133,7 +133,15 @@ namespace UnityEngine
                     method = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
                 methods[key] = method;
             }
-            method?.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null);
+            try
+            {
+                method?.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null);
+            }
+            catch (Exception e)
+            {
+                // As Unity does: the script's exception is logged and the frame goes on.
+                Print(e.GetType().Name + " in " + target.GetType().Name + "." + methodName + ": " + e.Message);
+            }
         }
     }
 }

@@ -27,6 +27,8 @@ public class CloudEffect : MonoBehaviour {
 	}
 
 	void reposition(){
+		gameObject.transform.position = new Vector2(initialx, initialy);
+		moveLeft();
 	}
 	// Update is called once per frame
 	void Update () {
