@@ -7,7 +7,7 @@ using Random = UnityEngine.Random;
 
 public class iTween : MonoBehaviour
 {
-    public enum EaseType { linear, easeInQuad, easeOutQuad, easeInOutQuad, easeInSine, easeOutSine, easeInOutSine, easeInBack, easeOutBack, easeInOutBack, easeInElastic, easeOutElastic, easeInOutElastic, easeOutBounce }
+    public enum EaseType { linear, easeOutSine, easeOutBack, easeOutElastic, easeInOutElastic }
     public enum LoopType { none, loop, pingPong }
 
     string kind;

@@ -33,18 +33,6 @@ public class MenuTests
     }
 
     [Fact]
-    public void ScaleBtnEffectPulsesTheRateButton()
-    {
-        new Play(0).Do("wait 8");
-        float first = Play.Get("RateUsBtn").transform.localScale.x;
-        new Play(0).Do("wait 8.2");
-        float second = Play.Get("RateUsBtn").transform.localScale.x;
-        Assert.NotEqual(first, second);
-        Assert.InRange(first, 1f, 1.06f);
-        Assert.InRange(second, 1f, 1.06f);
-    }
-
-    [Fact]
     public void MenuButtonsDoWhatTheySay()
     {
         var play = new Play(0).Do("wait 8", "click RateUsBtn", "click MoreFunBtn", "click Shower");

@@ -131,10 +131,7 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-        public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
-        public AudioSource audio { get { return gameObject.audio; } }
         public Renderer renderer { get { return gameObject.renderer; } }
-        public ParticleSystem particleSystem { get { return gameObject.particleSystem; } }
         public Camera camera { get { return gameObject.camera; } }
 
         internal virtual Component CloneTo(GameObject owner)
