@@ -61,7 +61,7 @@ public class WashTests
     }
 
     [Fact]
-    public void AStepIsDoneOnlyWithItsLastSpotOrTyre()
+    public void AStepIsDoneOnlyWithItsLastSpotTyreOrStroke()
     {
         var play = new Play(4).Do(Scrub(5)).Do("up", "wait 4");
         Assert.Equal(0, play.Count("sound YeeeSound"));
@@ -73,6 +73,11 @@ public class WashTests
         play.Do("down TyreBrush", "move -1.55 -1.15 3", "wait 7.5", "up", "wait 4");
         Assert.Equal(1, play.Count("sound YeeeSound"));
         Assert.Null(Play.Get("Soap").GetComponent<ToolsDrag>());
+        play.Do(Tyres[2..]).Do(Soap[..22]);
+        Assert.Equal(2, play.Count("sound YeeeSound"));
+        Assert.NotNull(Play.Get("Soap"));
+        play.Do(Soap[22..]);
+        Assert.Equal(3, play.Count("sound YeeeSound"));
     }
 
     [Fact]
