@@ -17,7 +17,16 @@ public class Game
         game.Run("load " + (args.Length > 0 ? args[0] : "0"));
         string line;
         while (!Engine.quit && (line = Console.ReadLine()) != null)
-            game.Run(line);
+        {
+            try
+            {
+                game.Run(line);
+            }
+            catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is NullReferenceException)
+            {
+                Console.WriteLine("can't do '" + line + "': " + e.Message);
+            }
+        }
     }
 
     public Game(TextWriter output)
@@ -132,6 +141,8 @@ public class Game
             else if (eq < 0)
             {
                 var type = typeof(GameObject).Assembly.GetType(word) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + word);
+                if (type == null)
+                    throw new ArgumentException("no type " + word);
                 component = target.GetComponent(type) ?? target.AddComponent(type);
             }
             else

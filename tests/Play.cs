@@ -27,6 +27,7 @@ public class Play
     {
         foreach (var line in lines)
             game.Run(line);
+        Assert.DoesNotContain("Exception in ", Said); // a script's exception is only logged by the engine
         return this;
     }
 
