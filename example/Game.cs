@@ -157,13 +157,13 @@ public class Game
 
     static object Value(Type type, string text)
     {
-        var parts = text.Split(',').Select(p => float.TryParse(p, NumberStyles.Float, Invariant, out var f) ? f : 0).ToArray();
         if (type == typeof(GameObject))
             return Engine.Objects.FirstOrDefault(o => o.name == text);
-        if (type == typeof(Color))
-            return new Color(parts[0], parts[1], parts[2], parts[3]);
-        if (type == typeof(Vector3))
-            return new Vector3(parts[0], parts[1], parts[2]);
+        if (type == typeof(Color) || type == typeof(Vector3))
+        {
+            var p = text.Split(',').Select(Number).ToArray();
+            return type == typeof(Color) ? new Color(p[0], p[1], p[2], p[3]) : (object)new Vector3(p[0], p[1], p[2]);
+        }
         if (typeof(UnityEngine.Object).IsAssignableFrom(type))
             return Resources.Load(text, type);
         return Convert.ChangeType(text, type, Invariant);
