@@ -57,6 +57,7 @@ public class MenuTests
         Assert.Equal(0f, Play.At("ExitDialog").x, 3);
         play.Do("click NoBtn", "wait 2");
         Assert.Equal(-10f, Play.At("ExitDialog").x, 3);
+        Assert.Single(Play.Get("PlayBtn").GetComponents<tk2dButton>());
         play.Do("key Escape", "wait 2", "click YesBtn");
         Assert.EndsWith("quit", play.Said.Trim());
     }

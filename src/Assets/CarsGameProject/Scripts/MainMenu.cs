@@ -84,7 +84,7 @@ public class MainMenu : MonoBehaviour {
         {
             if (Input.GetKey(KeyCode.Escape))
             {
-                iTween.MoveTo(GameObject.Find("ExitDialog"), iTween.Hash("position", new Vector3(0.0f, 0, 0), "easeType", iTween.EaseType.easeInOutElastic, "time", 1.0f, "oncomplete", "ShowTitle", "oncompletetarget", this.gameObject));
+                iTween.MoveTo(GameObject.Find("ExitDialog"), iTween.Hash("position", new Vector3(0.0f, 0, 0), "easeType", iTween.EaseType.easeInOutElastic, "time", 1.0f));
             }
         }
     }
