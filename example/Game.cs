@@ -166,6 +166,8 @@ public class Game
         }
         if (typeof(UnityEngine.Object).IsAssignableFrom(type))
             return Resources.Load(text, type);
+        if (type.IsEnum)
+            return Enum.Parse(type, text);
         return Convert.ChangeType(text, type, Invariant);
     }
 
