@@ -125,9 +125,9 @@ public class GamePlay : MonoBehaviour
 			
 			GameObject.Find("YeeeSound").audio.Play();
 			
-			UnityEngine.Object.Destroy(GameObject.Find("DustShower").GetComponent<ToolsDrag>());
+			Destroy(GameObject.Find("DustShower").GetComponent<ToolsDrag>());
 			
-			UnityEngine.Object.Destroy(GameObject.Find("DustShower").GetComponent<BoxCollider>());
+			Destroy(GameObject.Find("DustShower").GetComponent<BoxCollider>());
 			MoveToolOut(GameObject.Find("DustShower"));
 			
 			GameObject.Find("ShowerDirtParticle").particleSystem.Stop();
@@ -153,9 +153,9 @@ public class GamePlay : MonoBehaviour
 			
 			MoveLoadingBack();
 			
-			UnityEngine.Object.Destroy(GameObject.Find("TyreBrush").GetComponent<ToolsDrag>());
+			Destroy(GameObject.Find("TyreBrush").GetComponent<ToolsDrag>());
 			
-			UnityEngine.Object.Destroy(GameObject.Find("TyreBrush").GetComponent<BoxCollider>());
+			Destroy(GameObject.Find("TyreBrush").GetComponent<BoxCollider>());
 			MoveToolOut(GameObject.Find("TyreBrush"));
 			
 			GameObject.Find("Particle_2").particleSystem.Emit(20);
@@ -174,7 +174,7 @@ public class GamePlay : MonoBehaviour
 			}
 			GameObject.Find("YeeeSound").audio.Play();
 			
-			UnityEngine.Object.Destroy(GameObject.Find("Soap"));
+			Destroy(GameObject.Find("Soap"));
 			
 			GameObject.Find("Particle_1").particleSystem.Emit(20);
 			GameObject.Find("Particle_5").particleSystem.Emit(20);
