@@ -182,7 +182,7 @@ public class EngineScene : MonoBehaviour
         WaterBottle.GetComponent<tk2dSpriteAnimator>().AnimationCompleted = MoveWaterOut;
     }
 
-    void MoveWaterOut(tk2dSpriteAnimator arg1, tk2dSpriteAnimationClip arg2)
+    void MoveWaterOut(tk2dSpriteAnimator animator, tk2dSpriteAnimationClip clip)
     {
         TaskSound.audio.Play();
         Par2.particleSystem.Play();
