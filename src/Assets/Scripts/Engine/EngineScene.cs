@@ -25,7 +25,7 @@ public class EngineScene : MonoBehaviour
         Par1.renderer.sortingOrder = 40;
         Par2.renderer.sortingOrder = 40;
         Par3.renderer.sortingOrder = 40;
-        GameManager.Instance.b_IsOilDone = false;
+        GameManager.Instance.b_IsWeldingDone = false;
         GameManager.Instance.b_IsDrillDone = false;
         GameManager.Instance.b_IsOilBottleDone = false;
         GameManager.Instance.b_IsWaterDone = false;

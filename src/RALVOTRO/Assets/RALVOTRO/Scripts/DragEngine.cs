@@ -54,11 +54,11 @@ public class DragEngine : MonoBehaviour
 		}
 		//Welding OnDrag
 		if(transform.name=="Welding"){
-			if(currentPoint.x>-0.4822931f && currentPoint.y>-0.9523922f && currentPoint.x<0.7645009f && currentPoint.y<0.7302729f && !GameManager.Instance.b_IsOilDone){//Welding Key Box
+			if(currentPoint.x>-0.4822931f && currentPoint.y>-0.9523922f && currentPoint.x<0.7645009f && currentPoint.y<0.7302729f && !GameManager.Instance.b_IsWeldingDone){//Welding Key Box
 				if(GameObject.Find("Crack").GetComponent<tk2dSprite>().color.a>0){
 					GameObject.Find("Crack").GetComponent<tk2dSprite>().color = new Color(1,1,1,GameObject.Find("Crack").GetComponent<tk2dSprite>().color.a-0.005f);
 				}else{
-					GameManager.Instance.b_IsOilDone=true;	
+					GameManager.Instance.b_IsWeldingDone=true;	
 					Destroy(gameObject.GetComponent<DragEngine>());
 					GameObject.Find("EngineScene").GetComponent<EngineScene>().MoveWelderOut();
 				}

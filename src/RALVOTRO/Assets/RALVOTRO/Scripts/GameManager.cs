@@ -43,7 +43,7 @@ public class GameManager {
 	public bool b_ShinerDone =false;
 	public bool b_ShinerCompleted=false;
 
-	public bool b_IsOilDone=false;
+	public bool b_IsWeldingDone=false;
 	public bool b_IsDrillDone=false;
 	public bool b_IsOilBottleDone=false;
 	public bool b_IsWaterDone=false;
